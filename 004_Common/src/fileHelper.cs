@@ -1,0 +1,101 @@
+using System;
+using System.Text;
+using System.IO;
+
+namespace Common
+{
+	public class FileHelper
+	{
+		///
+		/// Summary:
+		///		Simple read a file into bytes
+		///
+		/// Params:
+		///		fileFullPath: Full Path contain filename
+		///
+		public static byte[] ReadAllByte(string fileFullPath)
+		{
+			FileStream fileReader = File.OpenRead(fileFullPath);
+			if (fileReader.CanRead)
+			{
+				byte[] bytes = new byte[fileReader.Length];
+				fileReader.Read(bytes, 0, (int)fileReader.Length);
+				fileReader.Flush();
+				fileReader.Close();
+
+				return bytes;
+			}
+			//
+			/// quit when the file can not be read
+			return null;
+		}
+
+		///
+		/// Summary:
+		///		turn byte into text with Encoder
+		///
+		/// Params:
+		///		fileFullPath: Full Path contain filename
+		///
+		public static string ReadAllText(string fileFullPath)
+		{
+			byte[] bytes = ReadAllByte(fileFullPath);
+			if (bytes != null)
+				return Encoder.GetString(bytes);
+			return "";
+		}
+
+
+
+		public static void WriteAllByte(string fileFullPath, byte[] fileContent)
+		{
+			// File.Create truncates an existing file, so its old content is replaced entirely.
+			FileStream fileReader = File.Create(fileFullPath);
+			if (fileReader.CanWrite)
+			{
+				fileReader.Write(fileContent, 0, fileContent.Length);
+				fileReader.Flush();
+				fileReader.Close();
+			}
+		}
+
+		///
+		/// Summary:
+		///		turn text into byte with Encoder
+		///
+		/// Params:
+		///		fileFullPath: Full Path contain filename
+		///		fileContent: text to write
+		///
+		public static void WriteAllText(string fileFullPath, string fileContent)
+		{
+			WriteAllByte(fileFullPath, Encoder.GetBytes(fileContent));
+		}
+
+		///
+		/// Summary:
+		///		Append a line to the file, adding a line break before it if needed
+		///
+		public static void AppendLine(string fileFullPath, string fileContent)
+		{
+			string temp_content_ = ReadAllText(fileFullPath);
+			// Environment.NewLine is two characters on Windows. For example, "a\r\nb" plus "c"
+			// gives "a\r\nb\r\nc\r\n".
+			if (temp_content_.Length < 2 || temp_content_.Substring(temp_content_.Length - 2).Equals(Environment.NewLine))
+				temp_content_ += fileContent + Environment.NewLine;
+			else
+				temp_content_ += Environment.NewLine + fileContent + Environment.NewLine;
+
+			// The file is rewritten whole rather than appended to. It must already exist, because
+			// ReadAllText opened it above.
+			FileStream fileReader = File.Create(fileFullPath);
+			if (fileReader.CanWrite)
+			{
+				byte[] contents = Encoder.GetBytes(temp_content_);
+				fileReader.Write(contents, 0, contents.Length);
+				fileReader.Flush();
+				fileReader.Close();
+			}
+		}
+	}
+}
