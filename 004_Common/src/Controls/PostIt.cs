@@ -28,10 +28,11 @@ namespace Common.Controls
 			// The BackColor override writes to the child controls, so it must run after
 			// InitializeComponent.
 			BackColor = Color.Yellow;
-			// This sets only txtTitle. lblTitle keeps its designer text until txtTitle loses
-			// focus.
+			// The labels cover the text boxes, so they are filled as when editing ends.
 			Title = title;
 			txtDescription.Text = description;
+			txtTitle_Leave(this, EventArgs.Empty);
+			txtDescription_Leave(this, EventArgs.Empty);
 			return;
 		}
 
