@@ -26,13 +26,14 @@ namespace Tests
             return (T)parent.Controls.Find(name, true)[0];
         }
 
-        /// Runs act on the first open form of type T once it shows up, as a user acting on a dialog.
+        /// Runs act on the first form of type T that opens from now on, as a user acting on a dialog.
         public static void WhenShown<T>(Action<T> act) where T : Form
         {
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !before.Contains(f));
                 if (form == null) return;
                 timer.Stop();
                 act(form);

@@ -42,11 +42,14 @@ namespace Tests
 
     public class ValidatingTests
     {
-        /// Waits, pumping the UI, until the dialog's status shows a failed step, then cancels it as a user would.
+        /// Waits, pumping the UI, until the dialog shows a failed step, then cancels it as a user would; a dialog that
+        /// passes closes by itself.
         internal static void CancelOnFailure(Form dialog)
         {
-            while (!Ui.Find<Label>(dialog, "lblStatus").Text.EndsWith("Failed")) { Application.DoEvents(); Thread.Sleep(10); }
-            Ui.Find<Button>(dialog, "btnCancel").PerformClick();
+            Label status = Ui.Find<Label>(dialog, "lblStatus");
+            while (dialog.DialogResult == DialogResult.None && !status.Text.EndsWith("Failed")) { Application.DoEvents(); Thread.Sleep(10); }
+            if (status.Text.EndsWith("Failed"))
+                Ui.Find<Button>(dialog, "btnCancel").PerformClick();
         }
 
         /// Markers drawn beside the control's fields: + success, - failure.
