@@ -110,6 +110,24 @@ namespace Tests
             Assert.True(File.Exists(file + ".slock"));
             File.Delete(file + ".slock");
         }
+
+        [Fact]
+        public void SoftwareLockLetsOneHolderInAtATime()
+        {
+            string file = Path.GetTempFileName();
+            int inside = 0, overlaps = 0;
+            System.Threading.Tasks.Parallel.For(0, 600, new System.Threading.Tasks.ParallelOptions { MaxDegreeOfParallelism = 3 }, i =>
+            {
+                using (new SoftwareLock(file))
+                {
+                    if (System.Threading.Interlocked.Increment(ref inside) > 1)
+                        System.Threading.Interlocked.Increment(ref overlaps);
+                    System.Threading.Thread.Sleep(1);
+                    System.Threading.Interlocked.Decrement(ref inside);
+                }
+            });
+            Assert.Equal(0, overlaps);
+        }
     }
 
     public class UrlTests
@@ -117,7 +135,7 @@ namespace Tests
         [Fact]
         public void EncodeThenDecodeGivesTextBack()
         {
-            string text = "a b/c?d=é&中文";
+            string text = "a b/c?d=é&中文😀";
             string encoded = Url.UrlEncode(text);
             Assert.StartsWith("a%20b%2Fc%3Fd%3D%C3%A9%26", encoded);
             Assert.Equal(text, Url.UrlDecode(encoded));

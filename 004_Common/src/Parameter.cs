@@ -78,7 +78,7 @@ namespace Common
             set
             {
                 // Setting an equal value raises no events.
-                if (!RawValue.Equals(value))
+                if (!string.Equals(RawValue, value))
                 {
                     // The key is unknown at this level, so Key is always null here.
                     ParameterChangeArgs e = new ParameterChangeArgs(null, RawValue, value);
@@ -99,7 +99,7 @@ namespace Common
         /// Summary:
         ///		Override the ToString() operator.
         ///
-        public override string ToString() { return RawValue.ToString(); }
+        public override string ToString() { return RawValue; }
         #endregion
     }
 

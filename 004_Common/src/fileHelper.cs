@@ -81,7 +81,7 @@ namespace Common
 			string temp_content_ = ReadAllText(fileFullPath);
 			// Environment.NewLine is two characters on Windows and one under Mono on Linux. For
 			// example, "a\r\nb" plus "c" gives "a\r\nb\r\nc\r\n".
-			if (temp_content_.Length < 2 || temp_content_.EndsWith(Environment.NewLine))
+			if (temp_content_.Length == 0 || temp_content_.EndsWith(Environment.NewLine))
 				temp_content_ += fileContent + Environment.NewLine;
 			else
 				temp_content_ += Environment.NewLine + fileContent + Environment.NewLine;

@@ -187,7 +187,7 @@ namespace Common
 			{
 				// Unknown keys and unchanged values are ignored. The change goes through
 				// Parameter.Value, so that parameter's own events and any encryption apply too.
-				if (parameters_.ContainsKey(key) && !parameters_[key].Value.Equals(value))
+				if (parameters_.ContainsKey(key) && !string.Equals(parameters_[key].Value, value))
 				{
 					ParameterChangeArgs e = new ParameterChangeArgs(key, parameters_[key].Value, value);
 

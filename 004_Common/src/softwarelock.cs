@@ -24,9 +24,9 @@ namespace Common
 		public SoftwareLock(string filename)
 		{
 			m_filename = filename;
-			// Each pass waits until no lock file exists, writes its own id, then re-reads the
-			// file. If another program wrote its id in between, the check fails and the wait
-			// starts again.
+			// Each pass waits until no lock file exists, creates it with its own id, then re-reads
+			// the file. Only one program can create it; the others wait again.
+			bool created = false;
 			do 
 			{
 				// DoEvents keeps the UI responsive while this busy-waits for the other program's
@@ -45,9 +45,19 @@ namespace Common
 				///
 				/// use File class may works better
 				///
-				FileHelper.WriteAllText(m_filename + ".slock", m_id);
+				try
+				{
+					using (FileStream lock_file = File.Open(m_filename + ".slock", FileMode.CreateNew))
+					{
+						byte[] id = Encoder.GetBytes(m_id);
+						lock_file.Write(id, 0, id.Length);
+					}
+					created = true;
+				}
+				// 0x80070050 (file exists): another program created the lock file first.
+				catch (IOException e) when (e.HResult == unchecked((int)0x80070050)) { }
 
-			} while (!IsValid());			
+			} while (!created || !IsValid());			
 		}
 
 		///

@@ -90,13 +90,16 @@ namespace Common
 			string sReturn = "";
 
 			char cChar;
-			// Characters are escaped one at a time, so "a b" gives "a%20b".
-			foreach (char c in sEncode) 
+			// Characters are escaped one at a time, so "a b" gives "a%20b". A surrogate pair is
+			// escaped as one character.
+			for (int i = 0; i < sEncode.Length; i++) 
 			{
-				cChar = c;
+				cChar = sEncode[i];
 				// if char isn't unsafe, return the char itself
 				if (!isUnsafe(cChar))
 					sReturn += cChar;
+				else if (char.IsSurrogatePair(sEncode, i))
+					sReturn += Convert(sEncode.Substring(i++, 2));
 				// if char is unsafe, enable .net to convert the char
 				//   it will convert the char into ascii
 				//   e.g. ! will convert into "%21"
