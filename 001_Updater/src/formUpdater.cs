@@ -17,7 +17,7 @@ namespace Updater
         private string downloaded_file_ = string.Empty;
 
         private int default_delay_ = 7;
-        private string default_download_url_ = @"http://updates.example/Updater/Updater.xml";
+        private string default_download_url_ = @"https://updates.example/Updater/Updater.xml";
 
         private static SettingsManager updater_settings_ = new SettingsManager();
         private static readonly string PARAMDOWNLOADURL = "download_url";
@@ -97,7 +97,12 @@ namespace Updater
             }
             catch
             {
+                File.Delete(downloaded_file_);
                 return false;
+            }
+            finally
+            {
+                client.Dispose();
             }
 
             return true;
@@ -107,6 +112,7 @@ namespace Updater
         {
             SettingsManager software_update = new SettingsManager();
             software_update = Serializer.Deserialize<SettingsManager>(software_update, downloaded_file_);
+            File.Delete(downloaded_file_);
 
             string available_version = software_update[string.Format("{0}-{1}", software_, architecture_)];
             last_download_ = software_update[string.Format("{0}-{1}-Download", software_, architecture_)];
