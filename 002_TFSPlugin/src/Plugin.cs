@@ -33,10 +33,10 @@ namespace TFSPlugin
         public override bool ValidateParameters(System.IntPtr hParentWnd, string parameters)
         {
             base.ValidateParameters(hParentWnd, parameters);
-            Validating form = new Validating(parameters, settings_control_);
-            // Only a dialog result of OK counts as valid; closing or cancelling the validation
-            // dialog makes the parameters invalid.
-            return (form.ShowDialog() == DialogResult.OK);
+            using (Validating form = new Validating(parameters, settings_control_))
+                // Only a dialog result of OK counts as valid; closing or cancelling the validation
+                // dialog makes the parameters invalid.
+                return (form.ShowDialog() == DialogResult.OK);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace TFSCommon
         protected override void btnAccept_Click(object sender, EventArgs e)
         {
             MyBugtracker mbt = new MyBugtracker(new TFSCommon.Settings.MySettingsManager(Options));
-            Validating v = new Validating(Options, sc);
+            using (Validating v = new Validating(Options, sc))
             if (System.Windows.Forms.DialogResult.OK == v.ShowDialog())
             {
                 base.btnAccept_Click(sender, e);

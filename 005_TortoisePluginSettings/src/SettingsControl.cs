@@ -87,6 +87,7 @@ namespace TortoisePlugin.Settings
                 if (ctl is PictureBox)
                 {
                     this.grpTortoise.Controls.Remove(ctl);
+                    ctl.Dispose();
                 }
             }
         }

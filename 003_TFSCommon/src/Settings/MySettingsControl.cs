@@ -87,8 +87,7 @@ namespace TFSCommon.Settings
         /// </summary>
         private void btnServers_Click(object sender, EventArgs e)
         {
-            TeamProjectPicker tpp = new TeamProjectPicker();
-            
+            using (TeamProjectPicker tpp = new TeamProjectPicker())
             if (System.Windows.Forms.DialogResult.OK == tpp.ShowDialog())
             {
                 TFSCollection = tpp.SelectedTeamProjectCollection.Name;
@@ -104,7 +103,10 @@ namespace TFSCommon.Settings
         public void ResetTest()
         {
             foreach (Control c in grpTFS.Controls.OfType<System.Windows.Forms.PictureBox>().ToList())
+            {
                 grpTFS.Controls.Remove(c);
+                c.Dispose();
+            }
         }
         public void Success(int step)
         {
