@@ -50,12 +50,12 @@ namespace Common
 		public static void WriteAllByte(string fileFullPath, byte[] fileContent)
 		{
 			// File.Create truncates an existing file, so its old content is replaced entirely.
-			FileStream fileReader = File.Create(fileFullPath);
-			if (fileReader.CanWrite)
+			FileStream fileWriter = File.Create(fileFullPath);
+			if (fileWriter.CanWrite)
 			{
-				fileReader.Write(fileContent, 0, fileContent.Length);
-				fileReader.Flush();
-				fileReader.Close();
+				fileWriter.Write(fileContent, 0, fileContent.Length);
+				fileWriter.Flush();
+				fileWriter.Close();
 			}
 		}
 
@@ -78,23 +78,23 @@ namespace Common
 		///
 		public static void AppendLine(string fileFullPath, string fileContent)
 		{
-			string temp_content_ = ReadAllText(fileFullPath);
+			string text = ReadAllText(fileFullPath);
 			// Environment.NewLine is two characters on Windows and one under Mono on Linux. For
 			// example, "a\r\nb" plus "c" gives "a\r\nb\r\nc\r\n".
-			if (temp_content_.Length == 0 || temp_content_.EndsWith(Environment.NewLine))
-				temp_content_ += fileContent + Environment.NewLine;
+			if (text.Length == 0 || text.EndsWith(Environment.NewLine))
+				text += fileContent + Environment.NewLine;
 			else
-				temp_content_ += Environment.NewLine + fileContent + Environment.NewLine;
+				text += Environment.NewLine + fileContent + Environment.NewLine;
 
 			// The file is rewritten whole rather than appended to. It must already exist, because
 			// ReadAllText opened it above.
-			FileStream fileReader = File.Create(fileFullPath);
-			if (fileReader.CanWrite)
+			FileStream fileWriter = File.Create(fileFullPath);
+			if (fileWriter.CanWrite)
 			{
-				byte[] contents = Encoder.GetBytes(temp_content_);
-				fileReader.Write(contents, 0, contents.Length);
-				fileReader.Flush();
-				fileReader.Close();
+				byte[] contents = Encoder.GetBytes(text);
+				fileWriter.Write(contents, 0, contents.Length);
+				fileWriter.Flush();
+				fileWriter.Close();
 			}
 		}
 	}

@@ -28,7 +28,7 @@ namespace Updater
         private string current_version_ = string.Empty;
         private string last_download_ = string.Empty;
 
-        private string sofware_key_ = string.Empty;
+        private string software_key_ = string.Empty;
 
         public formUpdater(string software, string architecture, string current_version)
         {
@@ -42,7 +42,7 @@ namespace Updater
             architecture_ = architecture;
             current_version_ = current_version;
 
-            sofware_key_ = string.Format("{0}-{1}", software_, architecture_);
+            software_key_ = string.Format("{0}-{1}", software_, architecture_);
         }
 
         public void LoadSettings()
@@ -72,7 +72,7 @@ namespace Updater
 
         private bool CheckIfNeeded()
         {
-            string last_time = updater_settings_[sofware_key_];
+            string last_time = updater_settings_[software_key_];
 
             if (!string.IsNullOrEmpty(last_time))
             {
@@ -217,8 +217,8 @@ namespace Updater
         /// </summary>
         private void SaveSettings()
         {
-            updater_settings_.Add(sofware_key_);
-            updater_settings_[sofware_key_] = DateTime.Now.ToString();
+            updater_settings_.Add(software_key_);
+            updater_settings_[software_key_] = DateTime.Now.ToString();
             try
             {
                 updater_settings_.SaveSettings(true, "Updater");

@@ -19,7 +19,7 @@ namespace TortoisePlugin.Settings
         }
 
         /// <summary>
-        /// Get/Set a setting via the SettingsClassFactory interface.
+        /// Get/Set a setting by its key.
         /// </summary>
         /// <param name="key">The type of setting we're talking about.</param>
         /// <returns>The value of the setting as a string, or null if the Type was not recognized.</returns>
