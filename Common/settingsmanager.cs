@@ -287,7 +287,7 @@ namespace Common
 				FileInfo info = new FileInfo(filename);
 				Directory.CreateDirectory(info.DirectoryName);
 			}
-			return Serializer.Serialize(this, SettingsFilename(global, settings_name));
+			return Serializer.Serialize(this, filename);
 		}
 
 		public virtual void LoadSettings(bool global,string settings_name, bool add_missing)

@@ -56,10 +56,10 @@ namespace Common
 				bytes[i/3] *= 16;
 				// convert A-F to 0A-0F
 				if(val[i] >= 'A' && val[i] <= 'F' )
-					bytes[i/3] += (byte)((byte)(val[i] - 'A') + 0X0A );
+					bytes[i/3] += (byte)(val[i] - 'A' + 0X0A);
 				// convert a-f to 0a-0f
 				else if(val[i] >= 'a' && val[i] <= 'f' )
-					bytes[i/3] += (byte)((byte)(val[i] - 'a') + 0X0a );
+					bytes[i/3] += (byte)(val[i] - 'a' + 0X0a);
 				// convert 0-9 to 00-09
 				else
 					bytes[i/3] += (byte)(val[i] - '0');

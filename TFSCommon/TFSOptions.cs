@@ -22,7 +22,6 @@ namespace TFSCommon
         /// </summary>
         protected override void btnAccept_Click(object sender, EventArgs e)
         {
-            MyBugtracker mbt = new MyBugtracker(new TFSCommon.Settings.MySettingsManager(Options));
             using (Validating v = new Validating(Options, sc))
             if (System.Windows.Forms.DialogResult.OK == v.ShowDialog())
             {

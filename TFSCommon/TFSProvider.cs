@@ -173,9 +173,8 @@ namespace TFSCommon
 
         public WorkItemCollection GetWorkItems(string project_name, QueryDefinition query)
         {
-            Dictionary<string, string> tmp;
             // The "project" context entry supplies the @project macro in the query text.
-            return GetWorkItems(new Query(GetWorkItemStore(), query.QueryText, tmp = new Dictionary<string, string>()
+            return GetWorkItems(new Query(GetWorkItemStore(), query.QueryText, new Dictionary<string, string>()
                         {
                             { "project", project_name }
                         }));

@@ -114,7 +114,7 @@ namespace Updater
             software_update = Serializer.Deserialize<SettingsManager>(software_update, downloaded_file_);
             File.Delete(downloaded_file_);
 
-            string available_version = software_update[string.Format("{0}-{1}", software_, architecture_)];
+            string available_version = software_update[software_key_];
             last_download_ = software_update[string.Format("{0}-{1}-Download", software_, architecture_)];
 
             if (string.IsNullOrEmpty(available_version) || string.IsNullOrEmpty(last_download_) || !IsWebLink(last_download_))
@@ -137,8 +137,6 @@ namespace Updater
 
         private bool CheckVersion()
         {
-            bool need_to_update = false;
-
             string[] current_ver = current_version_.Split('.');
             string[] available_ver = lblAvailableVersion.Text.Split('.');
 
@@ -170,13 +168,7 @@ namespace Updater
                 smaller = true;
             }
 
-
-            if (smaller)
-            {
-                need_to_update = true;
-            }
-
-            return need_to_update;
+            return smaller;
         }
 
         private void formUpdater_Load(object sender, EventArgs e)

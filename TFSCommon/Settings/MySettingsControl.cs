@@ -124,7 +124,6 @@ namespace TFSCommon.Settings
         /// </summary>
         public void TestResult(int step, System.Drawing.Bitmap bmp)
         {
-            System.Drawing.Point point = new System.Drawing.Point();
             Control c = null;
             switch (step)
             {
@@ -146,11 +145,10 @@ namespace TFSCommon.Settings
                 // The 20x20 marker sits 2 px right of the field, top-aligned. For txtCollection,
                 // Right is 68 + 174 = 242, so the marker goes at (244, 21). At design size that
                 // ends at 264, before the button at 269.
-                point = new System.Drawing.Point(c.Right + 2, c.Top);
                 System.Windows.Forms.PictureBox pb = new System.Windows.Forms.PictureBox();
                 pb.Image = bmp;
                 pb.Size = new System.Drawing.Size(20, 20);
-                pb.Location = point;
+                pb.Location = new System.Drawing.Point(c.Right + 2, c.Top);
                 grpTFS.Controls.Add(pb);
             }
         }

@@ -104,9 +104,6 @@ namespace TortoisePlugin.Settings
 
         public void TestResult(int step, Bitmap bmp)
         {
-            Point pt;
-
-            pt = new Point();
             Control startControl = null;
             switch (step)
             {
@@ -120,11 +117,10 @@ namespace TortoisePlugin.Settings
             {
                 // The mark sits 2 px right of the combo box, level with its top: with Left 116 and
                 // Width 97, Right is 213, so X is 215.
-                pt = new Point(startControl.Right + 2, startControl.Top);
                 PictureBox pb = new PictureBox();
                 pb.Image = bmp;
                 pb.Size = new Size(20, 20);
-                pb.Location = pt;
+                pb.Location = new Point(startControl.Right + 2, startControl.Top);
                 this.grpTortoise.Controls.Add(pb);
             }
         }
